@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class bossdoor : MonoBehaviour {
+	public GameObject boss;
+	public GameObject doorpartical;
+	
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// A destroyed boss compares equal to null; the door then removes itself and spawns
+		// particles.
+		if(boss == null){
+			Destroy(gameObject);
+			GameObject eff = (GameObject)Instantiate(doorpartical, transform.position, transform.rotation);
+		}
+	}
+}
