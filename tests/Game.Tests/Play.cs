@@ -1,0 +1,27 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the example's scenes as the host does; the game's own code does the rest.
+public static class Play {
+	public static void Start(string scene, int players = 1) {
+		Scenes.Register(players);
+		Engine.Start(scene);
+		Host.Frames(3);
+	}
+
+	public static GameObject Find(string name) { return Engine.Find(name); }
+	public static T Get<T>(string name) { return Engine.Find(name).GetComponent<T>(); }
+	public static T[] All<T>(string name) { return Engine.Objects().Where(g => g.name == name).Select(g => g.GetComponent<T>()).ToArray(); }
+	public static charactercontroller Player => Get<charactercontroller>("player");
+	public static Rigidbody2D Body => Get<Rigidbody2D>("player");
+	public static float X => Find("player").transform.position.x;
+
+	// Teleports the player and lets it land.
+	public static void Put(float x) {
+		Find("player").transform.position = new Vector3(x, 0.9f, 0);
+		Host.Frames(2);
+	}
+}
