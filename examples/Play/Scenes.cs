@@ -97,7 +97,7 @@ public static class Scenes {
 		follower.yoffset = 1;
 		follower.zoffset = 10;
 		follower.rlspeed = 3;
-		follower.followspeed = 5;
+		follower.followspeed = 20;
 		var cam = obj("Camera", m.Camerapfb.transform, 0, 0);
 		cam.AddComponent<Camera>();
 		cam.AddComponent<Animator>();
@@ -173,8 +173,8 @@ public static class Scenes {
 		c.mainmodel = obj("body", model.transform, 0, 0).transform;
 		c.mainmodel.gameObject.AddComponent<MeshRenderer>();
 		c.allmodel = model.transform;
-		c.lefthand = obj("lefthand", model.transform, -0.3f, 0.2f).transform;
-		c.righthand = obj("righthand", model.transform, 0.3f, 0.2f).transform;
+		c.lefthand = obj("lefthand", model.transform, -0.1f, 0.2f).transform;
+		c.righthand = obj("righthand", model.transform, 0.1f, 0.2f).transform;
 		c.dao = obj("dao", model.transform, 0.5f, 0);
 		c.hitbox = box(obj("hitbox", null, 0, 0, true), 1.5f, 1.5f, true).AddComponent<hitbox>().gameObject;
 		c.hitbox.GetComponent<hitbox>().hittime = 0.3f;
@@ -202,9 +202,9 @@ public static class Scenes {
 		var gc = g.AddComponent<gun>();
 		gc.startbulletspeed = 15;
 		gc.random = 0.5f;
-		obj("muzzle", g.transform, 0.5f, 0);
-		obj("fire", g.transform, 0.5f, 0).AddComponent<Animator>();
-		gc.firelight = obj("firelight", g.transform, 0.5f, 0).AddComponent<Animator>();
+		obj("muzzle", g.transform, 0.15f, 0);
+		obj("fire", g.transform, 0.15f, 0).AddComponent<Animator>();
+		gc.firelight = obj("firelight", g.transform, 0.15f, 0).AddComponent<Animator>();
 		var b = box(obj("bullet", null, 0, 0, true), 0.2f, 0.2f, true);
 		b.tag = "Bullet";
 		b.AddComponent<Rigidbody2D>().gravityScale = 0;
