@@ -24,4 +24,11 @@ public static class Play {
 		Find("player").transform.position = new Vector3(x, 0.9f, 0);
 		Host.Frames(2);
 	}
+
+	// Walks into the spikes again and again until the player dies.
+	public static void Die() {
+		Put(27);
+		Host.Frames(100);
+		for (int n = 0; Find("model").activeSelf && n < 3000; n++) Host.Frames(1, n % 120 < 30 ? "KArunLR=1" : "");
+	}
 }
