@@ -17,7 +17,6 @@ public class pause : MonoBehaviour {
 	void Start () {
 		manager = GetComponent<LevelManager>();
 		lowpass = GetComponent<AudioLowPassFilter>();
-		tocutoff = lowpass.cutoffFrequency;
 	}
 	
 	// Update is called once per frame

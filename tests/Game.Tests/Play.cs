@@ -25,6 +25,13 @@ public static class Play {
 		Host.Frames(2);
 	}
 
+	// Walks left and jumps onto the wall.
+	public static void JumpOnTheWall() {
+		Host.Frames(60, "KArunLR=-1");
+		Host.Frames(1, "KArunLR=-1", "KAjump");
+		Host.Frames(40, "KArunLR=-1");
+	}
+
 	// Walks into the spikes again and again until the player dies.
 	public static void Die() {
 		Put(27);

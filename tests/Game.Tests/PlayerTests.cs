@@ -28,9 +28,7 @@ public class PlayerTests {
 	[Fact]
 	public void WallSlideAndWallJump() {
 		Start("level1");
-		Host.Frames(60, "KArunLR=-1");
-		Host.Frames(1, "KArunLR=-1", "KAjump");
-		Host.Frames(40, "KArunLR=-1");
+		JumpOnTheWall();
 		Assert.True(Get<Animator>("player").GetBool("onwall"));
 		Assert.Equal(10, Get<ParticleSystem>("walldust").emissionRate);
 		Host.Frames(20, "KArunLR=1");
@@ -86,9 +84,7 @@ public class PlayerTests {
 	[Fact]
 	public void DraggingOffAWallTheRightGunFiresBackAtHalfCooldown() {
 		Start("level1");
-		Host.Frames(60, "KArunLR=-1");
-		Host.Frames(1, "KArunLR=-1", "KAjump");
-		Host.Frames(40, "KArunLR=-1");
+		JumpOnTheWall();
 		Host.Frames(5, "KArunLR=1");
 		Host.Frames(16, "KArunLR=1", "KAfire");
 		var bullets = All<Rigidbody2D>("bullet");
