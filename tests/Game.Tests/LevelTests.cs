@@ -58,12 +58,13 @@ public class LevelTests {
 	[Fact]
 	public void RestartAndReturnToTheMenu() {
 		Start("level2");
+		Put(10);
 		Time.timeScale = 0.5f;
 		Host.Send("LevelManager", "restartlevel");
 		Assert.Equal(1, Time.timeScale);
-		Host.Frames(101);
+		Host.Frames(104);
 		Assert.Equal("level2", Engine.scene);
-		Host.Frames(3);
+		Assert.Equal(0f, X, 2);
 		Host.Send("LevelManager", "returntomainmenu");
 		Host.Frames(101);
 		Assert.Equal("mainmenu", Engine.scene);

@@ -50,9 +50,10 @@ public class PlayerTests {
 		Host.Frames(60);
 		Assert.Equal(3.4f, Find("player").transform.position.y, 2);
 		Assert.Equal(Get<moveground>("platform").getvelocity().x, Player.groundspeed.x);
-		float start = X;
+		float start = X, platform = Find("platform").transform.position.x;
 		Host.Frames(25);
-		Assert.Equal(start + Player.groundspeed.x * 0.5f, X, 1);
+		Assert.Equal(-0.75f, Find("platform").transform.position.x - platform, 2);
+		Assert.InRange(X - start, -0.8f, -0.7f);
 	}
 
 	[Fact]
