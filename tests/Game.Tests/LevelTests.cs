@@ -47,7 +47,9 @@ public class LevelTests {
 		Put(55);
 		Host.Frames(10, "KArunLR=1");
 		Assert.True(Get<Animator>("Canvas_Black").GetBool("show"));
-		Host.Frames(95);
+		Host.Frames(85);
+		Assert.Equal("level1", Engine.scene);
+		Host.Frames(10);
 		Assert.Equal("level2", Engine.scene);
 		Host.Frames(3);
 		Host.Send("LevelManager", "loadnextlevel");
