@@ -53,8 +53,7 @@ public class CombatTests {
 	public void BulletsKillTheMonsterAndItsCoinsGoToThePlayer() {
 		Start("level1");
 		Put(15);
-		Host.Frames(1, "KArunLR=1");
-		Host.Frames(60, "KAfire");
+		FireRight(60);
 		Assert.Null(Find("monster"));
 		Assert.Equal("400", Get<Text>("Coins").text);
 		Assert.Equal("4", Get<Text>("Lives").text);
@@ -68,8 +67,7 @@ public class CombatTests {
 		Put(17);
 		Host.Frames(5);
 		Assert.Equal(-2, Get<Rigidbody2D>("monster").velocity.x);
-		Host.Frames(1, "KArunLR=1");
-		Host.Frames(1, "KAfire");
+		FireRight(1);
 		for (int n = 0; Get<monster>("monster").health == 50 && n < 50; n++) Host.Frames(1);
 		Assert.Equal(3, Get<Rigidbody2D>("monster").velocity.x);
 		Host.Frames(9);
@@ -129,8 +127,7 @@ public class CombatTests {
 	public void KillingTheBossOpensItsDoor() {
 		Start("level1");
 		Put(37);
-		Host.Frames(1, "KArunLR=1");
-		Host.Frames(150, "KAfire");
+		FireRight(150);
 		Assert.Null(Find("boss"));
 		Assert.Null(Find("bossdoor"));
 		Assert.NotNull(Find("doorparticle"));

@@ -25,6 +25,12 @@ public static class Play {
 		Host.Frames(2);
 	}
 
+	// Faces right and holds fire.
+	public static void FireRight(int frames) {
+		Host.Frames(1, "KArunLR=1");
+		Host.Frames(frames, "KAfire");
+	}
+
 	// Walks left and jumps onto the wall.
 	public static void JumpOnTheWall() {
 		Host.Frames(60, "KArunLR=-1");

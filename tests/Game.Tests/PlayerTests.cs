@@ -104,8 +104,7 @@ public class PlayerTests {
 		Assert.NotNull(Find("groundparticle"));
 
 		Put(15);
-		Host.Frames(1, "KArunLR=1");
-		Host.Frames(1, "KAfire");
+		FireRight(1);
 		Host.Frames(25);
 		Assert.Equal(40, Get<monster>("monster").health);
 		Assert.Equal(6, Get<bullet>("bullet").damage);
