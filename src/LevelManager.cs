@@ -64,13 +64,6 @@ public class LevelManager : MonoBehaviour {
 			op [0] = 0;
 		}
 
-		// Offsets are changed on the shared prefab before cloning, so every camera copy inherits
-		// them.
-		if (PlayerNumber > 1) {
-			Camerapfb.GetComponent<Follower>().zoffset -= 4f;
-			Camerapfb.GetComponent<Follower>().yoffset -= 0.6f;
-		}
-
 		// startplace needs at least PlayerNumber entries, and the arrays hold four players.
 		for (int i = 0; i < PlayerNumber; i++) {
 			characterins [i] = (GameObject)Instantiate (Characterpfb, startplace [i].position, startplace [i].rotation);
@@ -82,6 +75,11 @@ public class LevelManager : MonoBehaviour {
 
 			cameraarmins [i] = (GameObject)Instantiate (Camerapfb, startplace [i].position, startplace [i].rotation);
 			cameraarmins [i].SetActive (true);
+			// Offsets are changed on each camera copy, never on the shared prefab.
+			if (PlayerNumber > 1) {
+				cameraarmins [i].GetComponent<Follower>().zoffset -= 4f;
+				cameraarmins [i].GetComponent<Follower>().yoffset -= 0.6f;
+			}
 			camerains [i] = cameraarmins [i].transform.FindChild ("Camera").gameObject;
 			camerains [i].transform.rotation = Camerapfb.transform.FindChild ("Camera").rotation;
 

@@ -30,6 +30,8 @@ public class UIshowhide : MonoBehaviour {
 	}
 
 	public void show(){
+		hiding = false;
+		hidetimer = 0f;
 		GetComponent<Animator>().SetBool("show", true);
 	}
 

@@ -726,7 +726,7 @@ public class charactercontroller : MonoBehaviour
 				}
 				else
 				{
-					r2d.velocity = r2d.velocity + new Vector2(r2d.velocity.x , jumpspeed);
+					r2d.velocity = r2d.velocity + new Vector2(0 , jumpspeed);
 				}
 				airjumped = true;
 

@@ -25,6 +25,7 @@ public class gun : MonoBehaviour {
 	bool delay;
 	bool delayoff;
 	int san;
+	static System.Random rd = new System.Random();
 	public bool candelay = true;
 	GameObject player;
 	bool shooting;
@@ -69,7 +70,6 @@ public class gun : MonoBehaviour {
 		if (shoottimer >= shoottime && delayoff){
 			fireani.SetTrigger("firing");
 			firelight.SetTrigger("firing");
-			System.Random rd = new System.Random();
 			// san falls in -999..998, so vertical speed spreads within about ±random; random 2
 			// with san 500 gives 1.0.
 			san = rd.Next(-999, 999);

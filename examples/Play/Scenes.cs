@@ -13,6 +13,7 @@ using UnityEngine.UI;
 
 public static class Scenes {
 	const int ground = 8, shoplayer = 10;
+	static GameObject arm;
 
 	public static void Register(int players) {
 		Engine.scenes["mainmenu"] = mainmenu;
@@ -20,6 +21,7 @@ public static class Scenes {
 		Engine.scenes["level2"] = () => level(2, players);
 		Engine.scenes["senbdl"] = senbdl;
 		Engine.resources["gun"] = gun();
+		arm = cameraarm();
 	}
 
 	static GameObject obj(string name, Transform parent, float x, float y, bool asset = false) {
@@ -91,16 +93,7 @@ public static class Scenes {
 		m.getfrompref = false;
 		m.PlayerNumber = players;
 		m.Characterpfb = player(number);
-		m.Camerapfb = obj("cameraarm", null, 0, 0, true);
-		var follower = m.Camerapfb.AddComponent<Follower>();
-		follower.xoffset = 2;
-		follower.yoffset = 1;
-		follower.zoffset = 10;
-		follower.rlspeed = 3;
-		follower.followspeed = 20;
-		var cam = obj("Camera", m.Camerapfb.transform, 0, 0);
-		cam.AddComponent<Camera>();
-		cam.AddComponent<Animator>();
+		m.Camerapfb = arm;
 		panel("Canvas_Black", lm.transform, true);
 		m.CanvasBlack = panel("CanvasBlack", null, true);
 		m.cointext = obj("Coins", lm.transform, 0, 0).AddComponent<Text>();
@@ -192,8 +185,23 @@ public static class Scenes {
 		c.airdrag = 2;
 		c.jumpspeed = 8;
 		c.walljumpspeed = new Vector2(5, 8);
-		c.pushwalljumpspeed = new Vector2(3, 9);
+		c.pushwalljumpspeed = new Vector2(3, 12);
 		return p;
+	}
+
+	// A prefab asset, shared by every level load of the run.
+	static GameObject cameraarm() {
+		var g = obj("cameraarm", null, 0, 0, true);
+		var follower = g.AddComponent<Follower>();
+		follower.xoffset = 2;
+		follower.yoffset = 1;
+		follower.zoffset = 10;
+		follower.rlspeed = 3;
+		follower.followspeed = 20;
+		var cam = obj("Camera", g.transform, 0, 0);
+		cam.AddComponent<Camera>();
+		cam.AddComponent<Animator>();
+		return g;
 	}
 
 	static GameObject gun() {

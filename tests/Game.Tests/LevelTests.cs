@@ -59,7 +59,7 @@ public class LevelTests {
 
 	[Fact]
 	public void RestartAndReturnToTheMenu() {
-		Start("level2");
+		Start("level2", 2);
 		Put(10);
 		Time.timeScale = 0.5f;
 		Host.Send("LevelManager", "restartlevel");
@@ -67,6 +67,7 @@ public class LevelTests {
 		Host.Frames(104);
 		Assert.Equal("level2", Engine.scene);
 		Assert.Equal(0f, X, 2);
+		Assert.All(All<Transform>("cameraarm"), t => Assert.Equal(-6, t.position.z));
 		Host.Send("LevelManager", "returntomainmenu");
 		Host.Frames(101);
 		Assert.Equal("mainmenu", Engine.scene);

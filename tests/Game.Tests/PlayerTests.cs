@@ -39,6 +39,16 @@ public class PlayerTests {
 		Assert.Equal(new Vector2(5, 8), Body.velocity);
 		Host.Frames(5);
 		Assert.Equal(0, Get<ParticleSystem>("walldust").emissionRate);
+		// Pushing off the wall: an air jump while still rising faster than a jump adds only height.
+		Put(0);
+		JumpOnTheWall();
+		Host.Frames(1, "KArunLR=-1", "KAjump");
+		Assert.Equal(new Vector2(3, 12), Body.velocity);
+		Host.Frames(11);
+		float vx = Body.velocity.x;
+		Host.Frames(1, "KAjump");
+		Assert.InRange(Body.velocity.x, vx * 0.9f, vx);
+		Assert.True(Body.velocity.y > 16);
 	}
 
 	[Fact]
