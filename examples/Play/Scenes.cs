@@ -13,15 +13,14 @@ using UnityEngine.UI;
 
 public static class Scenes {
 	const int ground = 8, shoplayer = 10;
-	static GameObject arm;
 
 	public static void Register(int players) {
 		Engine.scenes["mainmenu"] = mainmenu;
-		Engine.scenes["level1"] = () => level(1, players);
-		Engine.scenes["level2"] = () => level(2, players);
+		var arm = cameraarm();
+		Engine.scenes["level1"] = () => level(1, players, arm);
+		Engine.scenes["level2"] = () => level(2, players, arm);
 		Engine.scenes["senbdl"] = senbdl;
 		Engine.resources["gun"] = gun();
-		arm = cameraarm();
 	}
 
 	static GameObject obj(string name, Transform parent, float x, float y, bool asset = false) {
@@ -84,7 +83,7 @@ public static class Scenes {
 		}
 	}
 
-	static void level(int number, int players) {
+	static void level(int number, int players, GameObject arm) {
 		var lm = obj("LevelManager", null, 0, 0);
 		lm.AddComponent<AudioSource>();
 		lm.AddComponent<AudioLowPassFilter>();
