@@ -14,7 +14,7 @@ public class bossdoor : MonoBehaviour {
 		// particles.
 		if(boss == null){
 			Destroy(gameObject);
-			GameObject eff = (GameObject)Instantiate(doorpartical, transform.position, transform.rotation);
+			Instantiate(doorpartical, transform.position, transform.rotation);
 		}
 	}
 }
