@@ -17,9 +17,8 @@ public class SENBDLCameraAnimation : MonoBehaviour {
 	void Update () {
 		// Orbit radius swings between 15 and 50 on a 30-second cycle: 50 at time 0, 15 at 15
 		// seconds.
-		float z = 15f + Mathf.Pow(Mathf.Cos(Time.time * Mathf.PI / 15f) * 0.5f + 0.5f, 3) * 35;
-		Vector3 temp = Quaternion.Euler(randomRotation * Time.time * 25) * (Vector3.up * z);
-		transform.position = temp;
+		float radius = 15f + Mathf.Pow(Mathf.Cos(Time.time * Mathf.PI / 15f) * 0.5f + 0.5f, 3) * 35;
+		transform.position = Quaternion.Euler(randomRotation * Time.time * 25) * (Vector3.up * radius);
 		// Keeps the camera aimed at the origin wherever the orbit is.
 		transform.LookAt(Vector3.zero);
 	}
