@@ -33,7 +33,7 @@ public class bullet : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D otherCollider){
 		if (otherCollider.CompareTag ("Enermy")) {
 			otherCollider.GetComponent<monster>().hurt(damage,direction,player,hittime,false ,transform.position,transform.rotation);
-			damage += -damagelost;
+			damage -= damagelost;
 		}else if(otherCollider.tag!="Player"&&otherCollider.tag!="Bullet"&&!otherCollider.isTrigger){
 			Instantiate(GroundPartical,transform.position,transform.rotation);
 			Destroy (gameObject);
